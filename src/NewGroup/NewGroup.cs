@@ -130,8 +130,17 @@ namespace NewGroup
 				return false;
 			}
 			// The second argument is the command ID; with a name string the name alone selects the
-			// command. A missing command yields false, not an error.
-			var com = commands.Item(command, 0);
+			// command. Item throws ArgumentException for a missing command; that yields false, not an
+			// error.
+			Command com;
+			try
+			{
+				com = commands.Item(command, 0);
+			}
+			catch (ArgumentException)
+			{
+				return false;
+			}
 			return com != null && com.IsAvailable;
 		}
 		
