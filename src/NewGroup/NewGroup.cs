@@ -12,16 +12,16 @@ namespace NewGroup
 	{
 		public NewGroup()
 		{
-			Image image1 = new Image();
-			image1.Source = new BitmapImage(new Uri("pack://application:,,,/NewGroup;component/horizontal.png"));
-			Image image2 = new Image();
-			image2.Source = new BitmapImage(new Uri("pack://application:,,,/NewGroup;component/vertical.png"));
+			Image horizontalImage = new Image();
+			horizontalImage.Source = new BitmapImage(new Uri("pack://application:,,,/NewGroup;component/horizontal.png"));
+			Image verticalImage = new Image();
+			verticalImage.Source = new BitmapImage(new Uri("pack://application:,,,/NewGroup;component/vertical.png"));
 			newHorizontalTabGroupMenuItem = new MenuItem();
-			newHorizontalTabGroupMenuItem.Icon = image1;
+			newHorizontalTabGroupMenuItem.Icon = horizontalImage;
 			newHorizontalTabGroupMenuItem.Header = "New horizontal tab group";
 			newHorizontalTabGroupMenuItem.Click += NewHorizontalTabGroup;
 			newVerticalTabGroupMenuItem = new MenuItem();
-			newVerticalTabGroupMenuItem.Icon = image2;
+			newVerticalTabGroupMenuItem.Icon = verticalImage;
 			newVerticalTabGroupMenuItem.Header = "New vertical tab group";
 			newVerticalTabGroupMenuItem.Click += NewVerticalTabGroup;
 		}
